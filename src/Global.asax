@@ -1,0 +1,1 @@
+<%@ Application Inherits="HGrid_Updating.MvcApplication" Language="C#" %>
