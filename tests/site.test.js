@@ -24,7 +24,7 @@ test('HGrid with option 2 writes both layouts and hands the rows to gridRendered
     const [model, events] = await grid('selectedValue=2&indexToExpand=0&indexToExpand=2');
     assert.strictEqual(model.DataSourceUrl, '/Home/BindParent');
     assert.deepStrictEqual(model.ColumnLayouts.map(l => [l.Key, l.DataSourceUrl, l.Features]),
-        [['Products', '/Home/BindChild', []], ['Products', null, [{ Name: 'Updating' }]]]);
+        [['Products2', null, []], ['Products', '/Home/BindChild', [{ Name: 'Updating' }]]]);
     assert.deepStrictEqual(model.Features, [{ Name: 'Updating' }]);
     assert.deepStrictEqual(events, { rendered: 'gridRendered([0,2]);' });
 });

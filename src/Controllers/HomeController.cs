@@ -26,9 +26,8 @@ namespace HGrid_Updating.Controllers
             gridModel.LoadOnDemand = true;
 
             gridModel.DataSourceUrl = Url.Action("BindParent");
-            // Index 0 is the layout added first: with selectedValue 2 that is the extra layout,
-            // otherwise the updatable Products layout.
-            gridModel.ColumnLayouts[0].DataSourceUrl = Url.Action("BindChild");
+            // The updatable Products layout is added last, after the in-memory layout of option 2.
+            gridModel.ColumnLayouts.Last().DataSourceUrl = Url.Action("BindChild");
 
             //Pass list in view for expanding upto level
             JavaScriptSerializer JSSerializer = new JavaScriptSerializer();
@@ -63,12 +62,12 @@ namespace HGrid_Updating.Controllers
             childGridModel.Columns.Add(new GridColumn() { HeaderText = "Product ID", Key = "ID", DataType = "number", Width = "20%" });
             childGridModel.Columns.Add(new GridColumn() { HeaderText = "Product Name", Key = "Name", DataType = "string", Width = "40%" });
 
-            // Option 2 adds a second "Products" layout with in-memory data, placed before the
+            // Option 2 adds a second layout, "Products2", with in-memory data, placed before the
             // updatable one.
             if (selectedValue == 2)
             {
                 GridColumnLayoutModel childGridModel2 = new GridColumnLayoutModel();
-                childGridModel2.Key = "Products";
+                childGridModel2.Key = "Products2";
                 childGridModel2.ForeignKey = "ChildId";
                 childGridModel2.PrimaryKey = "ID";
                 childGridModel2.AutoGenerateColumns = false;
