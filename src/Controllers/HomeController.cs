@@ -94,7 +94,7 @@ namespace HGrid_Updating.Controllers
         {
             // Built with option 0, so the data schema has only the single updatable child layout.
             GridModel gridModel = this.GridLoadOnDemandModel(0);
-            gridModel.DataSource = GetCategoris().AsQueryable();
+            gridModel.DataSource = GetCategories().AsQueryable();
             return gridModel.GetData();
         }
         /// <summary>
@@ -127,7 +127,7 @@ namespace HGrid_Updating.Controllers
         /// <summary>
         /// ChildId equals ID, so category i links to the single product with ID i.
         /// </summary>
-        List<Category> GetCategoris()
+        List<Category> GetCategories()
         {
             List<Category> objCats = new List<Category>();
             for (int i = 0; i < 10; i++)
