@@ -177,12 +177,12 @@ namespace HGrid_Updating.Controllers
     [DataContract]
     class Product
     {
-        int Id;
+        int id;
         [DataMember]
         public int ID
         {
-            get { return this.Id; }
-            set { this.Id = value; }
+            get { return this.id; }
+            set { this.id = value; }
         }
         string name;
         [DataMember]
