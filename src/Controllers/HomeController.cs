@@ -30,9 +30,8 @@ namespace HGrid_Updating.Controllers
             gridModel.ColumnLayouts.Last().DataSourceUrl = Url.Action("BindChild");
 
             //Pass list in view for expanding upto level
-            JavaScriptSerializer JSSerializer = new JavaScriptSerializer();
             // For example, [0,2] yields "gridRendered([0,2]);"; a null list serializes as "null".
-            string strList = JSSerializer.Serialize(indexToExpand);
+            string strList = new JavaScriptSerializer().Serialize(indexToExpand);
             gridModel.AddClientEvent("rendered", "gridRendered(" + strList + ");");
             return PartialView("_HGrid", gridModel);
         }
@@ -78,14 +77,11 @@ namespace HGrid_Updating.Controllers
                 gridModel.ColumnLayouts.Add(childGridModel2);
             }
 
-            GridUpdating childGridUpdating = new GridUpdating();
-
-            childGridModel.Features.Add(childGridUpdating);
+            childGridModel.Features.Add(new GridUpdating());
             childGridModel.Width = "100%";
             gridModel.ColumnLayouts.Add(childGridModel);
 
-            GridUpdating gridUpdating = new GridUpdating();
-            gridModel.Features.Add(gridUpdating);
+            gridModel.Features.Add(new GridUpdating());
 
             return gridModel;
         }
